@@ -1,0 +1,98 @@
+using UnityEngine;
+
+using System.Collections.Generic;
+using Life;
+
+public class EventGrid : MonoBehaviour {
+	
+	[SerializeField]
+	public GameObject prefab;
+
+	void OnEnable() {
+		UpdateGrid();
+	}
+
+	/// <summary>
+	/// Rebuilds when the log has more entries than rows; the placeholder row keeps an empty log
+	/// from rebuilding every frame.
+	/// </summary>
+	void LateUpdate() {
+		List<Life.EventLog.LogMessage> log = Life.EventLog.GetAll();
+		if (log.Count > transform.childCount) {
+			UpdateGrid();
+		}
+	}
+	
+	void UpdateGrid() {
+		foreach (Transform child in transform) {
+			// Destroy is deferred, so the old children still exist until the end of the frame.
+			Destroy(child.gameObject);
+		}
+		
+		List<Life.EventLog.LogMessage> log = Life.EventLog.GetAll();
+
+		if (log.Count == 0) {
+			GameObject noEventButton = NGUITools.AddChild(gameObject, prefab);
+			
+			UILabel label = (UILabel)noEventButton.transform.FindChild("Text").GetComponent<UILabel>();
+			
+			string text = LanguageManager.GetString("Label_no_events");
+			label.text = text;
+		
+
+            UILabel dayLabel = (UILabel)noEventButton.transform.FindChild("Day").GetComponent<UILabel>();
+            if (dayLabel != null)
+            {
+                dayLabel.text = string.Empty;
+            }
+
+            FacebookButton fb = (FacebookButton)noEventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
+            if (fb != null && fb.gameObject.activeSelf) fb.gameObject.SetActive(false);
+		    TweetButton tt = (TweetButton)noEventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
+            if (tt != null && tt.gameObject.activeSelf) tt.gameObject.SetActive(false);
+		}
+		
+		bool repos = false;
+		// Iterates backwards so the newest entries appear first.
+		for (int i=log.Count;i>0;i--) {
+			
+			Life.EventLog.LogMessage item = log[i-1];
+			
+			GameObject eventButton = NGUITools.AddChild(gameObject, prefab);
+			
+			UILabel label = (UILabel)eventButton.transform.FindChild("Text").GetComponent<UILabel>();
+
+			string text = LanguageManager.GetString(item.eventID);
+			label.text = text;
+
+            UILabel dayLabel = (UILabel)eventButton.transform.FindChild("Day").GetComponent<UILabel>();
+            if (dayLabel != null)
+            {
+                dayLabel.text = LanguageManager.GetString("Day")+": " + item.day;
+            }
+
+			// Share buttons are enabled only for shareable events.
+			if (item.share) {
+                FacebookButton fb = (FacebookButton)eventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
+				if (fb != null) {
+                    fb.gameObject.SetActive(true);
+					fb.Desc = LanguageManager.GetString("NoTimeToExplain");
+					fb.Text = text;
+				}
+                TweetButton tt = (TweetButton)eventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
+				if (tt != null)	{
+                    tt.gameObject.SetActive(true);
+					tt.Text = text;
+				}
+			}
+			
+			repos = true;
+			
+		}
+		
+		if (repos) {
+			GetComponent<UITable>().Reposition();
+			transform.parent.GetComponent<UIScrollView>().ResetPosition();
+		}
+	}
+}
