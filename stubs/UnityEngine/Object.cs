@@ -114,6 +114,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, map);
+            copy.name = source.name + "(Clone)";
             foreach (Object o in map.Values)
             {
                 if (o is Component && !(o is Transform))
