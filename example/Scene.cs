@@ -48,6 +48,7 @@ public static class Scene
         actionButton.Description.gameObject.SetActive(false);
         actionButton.money = Label(buttonPrefab, "Money", string.Empty);
         actionButton.newMarkPrefab = mark;
+        actionButton.TextDisabledColor = actionButton.DescriptionDisabledColor = actionButton.BackgroundDisabledColor = new Color(0.5f, 0.5f, 0.5f);
 
         GameObject itemPrefab = Child(prefabs, "ItemEntry");
         itemPrefab.AddComponent<ItemObject>();
