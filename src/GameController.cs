@@ -83,12 +83,14 @@ public class GameController : MonoBehaviourSingleton<GameController>
             ActionWorkpieces.Instance.SetDefault();
 
             ObjectiveWorkpieces.Instance.SetDefault();
+            AchievementWorkpieces.Instance.SetDefault();
 
             EventController.Instance.OnTurn();
             ItemController.Instance.OnTurn();
             ActivitiesController.Instance.OnTurn();
             ActionController.Instance.OnTurn();
             ObjectivesController.Instance.OnTurn();
+            AchievementsController.Instance.OnTurn();
 
             SaveLoad.Save();
         }
@@ -130,6 +132,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
                 ActivitiesController.Instance.OnTurn();
 
                 ObjectivesController.Instance.OnTurn();
+                AchievementsController.Instance.OnTurn();
                 ActionController.Instance.OnTurn();
             }
             catch (Exception e)

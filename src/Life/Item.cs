@@ -212,7 +212,7 @@ namespace Life {
 
         #region ItemState
         public void Destroy() {
-            if (Destroyable && Count >= 0) {
+            if (Destroyable && Count > 0) {
                 Count--;
                 OnLeft();
             }

@@ -49,6 +49,9 @@ public class RulesTests
         Assert.Equal(1, Game.Item("Item_nogroup_brush").Count);
         Assert.Equal(10, Game.Item("Item_picture_finished_level1").Count);
         Assert.False(ItemWorkpieces.Have("Item_unknown"));
+        ItemWorkpieces.DestroyItemByID("Item_nogroup_dog");
+        ItemWorkpieces.GiveItemByID("Item_nogroup_dog");
+        Assert.True(ItemWorkpieces.Have("Item_nogroup_dog"));
 
         ItemWorkpieces.GiveItemByID("Item_university_study");
         ItemWorkpieces.ReplaceItems("Item_university_study", "Item_university_degree");
