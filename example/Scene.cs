@@ -230,7 +230,8 @@ public static class Scene
         UIToggle toggle = Child(parent, name).AddComponent<UIToggle>();
         toggle.group = group;
         toggle.startsActive = on;
-        toggle.onChange.Add(new EventDelegate(call));
+        if (call != null)
+            toggle.onChange.Add(new EventDelegate(call));
         return toggle;
     }
 
@@ -245,14 +246,11 @@ public static class Scene
 
     private static Tab Tab(GameObject parent, string name, int group, bool on, GameObject mark, GameObject target)
     {
-        GameObject go = Child(parent, name);
-        Tab tab = go.AddComponent<Tab>();
+        UIToggle toggle = Toggle(parent, name, group, on, null);
+        Tab tab = toggle.gameObject.AddComponent<Tab>();
         tab.newMarkPrefab = mark;
-        go.AddComponent<UIButton>();
-        Label(go, "Label", name).gameObject.AddComponent<LabelTranslate>();
-        UIToggle toggle = go.AddComponent<UIToggle>();
-        toggle.group = group;
-        toggle.startsActive = on;
+        toggle.gameObject.AddComponent<UIButton>();
+        Label(toggle.gameObject, "Label", name).gameObject.AddComponent<LabelTranslate>();
         toggle.onChange.Add(new EventDelegate(tab.OnToggle));
         Shows(toggle, target);
         return tab;

@@ -9,7 +9,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
         Warning,
         Log,
         Exception
@@ -34,10 +33,7 @@ namespace UnityEngine
 
     public enum ScreenOrientation
     {
-        Portrait,
-        PortraitUpsideDown,
-        LandscapeLeft,
-        LandscapeRight
+        Portrait
     }
 
     public static class Application

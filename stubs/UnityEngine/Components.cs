@@ -8,13 +8,11 @@ namespace UnityEngine
     public enum WrapMode
     {
         Default,
-        Once,
         Loop
     }
 
     public enum QueueMode
     {
-        CompleteOthers,
         PlayNow
     }
 

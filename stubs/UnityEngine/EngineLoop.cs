@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        public const float FrameTime = 1f / 30f;
+        private const float FrameTime = 1f / 30f;
 
         internal static List<Transform> s_roots = new List<Transform>();
         private static List<Object> s_destroyLater = new List<Object>();

@@ -100,11 +100,6 @@ namespace UnityEngine
         {
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
         /// <summary>
         /// Clones the original's whole hierarchy under parent (a new root when null); references
         /// that pointed inside the original point to the matching part of the clone.
@@ -215,11 +210,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return m_transform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf

@@ -9,8 +9,7 @@ public class UIRect : MonoBehaviour
     public enum AnchorUpdate
     {
         OnEnable,
-        OnUpdate,
-        OnStart
+        OnUpdate
     }
 
     [Serializable]
