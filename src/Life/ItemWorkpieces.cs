@@ -104,6 +104,7 @@ namespace Life
                 UnityEngine.Debug.LogWarning("Already exist: " + e.ID);
                 return;
             }
+            e.googleAnalytics = UnityEngine.GameObject.Find("GAv3").GetComponent<GoogleAnalyticsV3>();
             m_allItems.Add(e);
         }
 

@@ -119,8 +119,9 @@ public class JobTests
     {
         Game.Start();
         Assert.True(Game.Find("Panels/ItemsPanel/NoLabel").activeSelf);
-        Player.ChangeMoney(100);
+        Player.ChangeMoney(130);
         Game.Run("click Category_buysell", "click Action_buy_dog");
+        Assert.Contains("Analytics event: Item / Get / Item_nogroup_bike", Game.Run("click Action_buy_bike"));
         string dog = Game.Text(ITEMS_GRID + "Item_nogroup_dog/Description");
         Assert.StartsWith("[00CC0088]", dog);
         Assert.Contains("Food -5 \\ day", dog);
