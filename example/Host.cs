@@ -70,21 +70,24 @@ public class Host
     }
 
     /// <summary>
-    /// Prints every active label, slider and toggle with its object's path.
+    /// Prints every active label, slider, toggle and blinking mark with its object's path.
     /// </summary>
     private void Show()
     {
-        foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+        foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Behaviour)))
         {
             UILabel label = o as UILabel;
             UISlider slider = o as UISlider;
             UIToggle toggle = o as UIToggle;
+            Animation animation = o as Animation;
             if (label != null && label.text != string.Empty)
                 m_output.WriteLine(Path(label.transform) + ": " + label.text.Replace("\n", " / "));
             else if (slider != null)
                 m_output.WriteLine(Path(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             else if (toggle != null)
                 m_output.WriteLine(Path(toggle.transform) + ": " + (toggle.value ? "on" : "off"));
+            else if (animation != null && animation.IsPlaying("NewActionMarkBlink"))
+                m_output.WriteLine(Path(animation.transform) + ": blinking");
         }
     }
 

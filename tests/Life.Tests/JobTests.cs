@@ -90,6 +90,7 @@ public class JobTests
         Assert.NotNull(paint.transform.Find("Mark"));
         Animation badge = Game.Find("Panels/ActionsPanel/categories/Category_skill/Mark").GetComponent<Animation>();
         Assert.True(badge.IsPlaying("NewActionMarkBlink"));
+        Assert.Contains("Panels/ActionsPanel/categories/Category_skill/Mark: blinking", Game.Run("show"));
 
         Game.Run("click Category_skill", "wait 0.1");
         Assert.False(badge.IsPlaying("NewActionMarkBlink"));
