@@ -19,11 +19,11 @@ public class AchievementsController : MonoBehaviourSingleton<AchievementsControl
         // removed and missing ones added, so existing entries are never rebuilt.
         var achievementList = AchievementWorkpieces.GetOccuredAchievements();
 
-        // Delete old achievements
+        // Delete old achievements; Destroy is deferred, so no child is skipped while enumerating
         foreach (Transform child in grid.transform)
         {
             var iObj = child;
-            if (achievementList.Find(a => a.ID == iObj.gameObject.name) == null) NGUITools.DestroyImmediate(child.gameObject);
+            if (achievementList.Find(a => a.ID == iObj.gameObject.name) == null) Destroy(child.gameObject);
         }
 
         // Add new

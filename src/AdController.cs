@@ -68,6 +68,7 @@ public class AdController : MonoBehaviourSingleton<AdController> {
 		Debug.Log("AD Controller: Failed to load: " + args.Message);
         loaded = false;
         bannerView.Hide();
+        bannerView.Destroy();
 		// A fresh banner is requested right away with no delay, so repeated failures keep
 		// retrying.
 		CreateBannerNewAd();

@@ -8,17 +8,18 @@ public class EventGrid : MonoBehaviour {
 	[SerializeField]
 	public GameObject prefab;
 
+	private bool m_placeholder = false;
+
 	void OnEnable() {
 		UpdateGrid();
 	}
 
 	/// <summary>
-	/// Rebuilds when the log has more entries than rows; the placeholder row keeps an empty log
-	/// from rebuilding every frame.
+	/// Rebuilds when the log has more entries than event rows; the placeholder row is not one.
 	/// </summary>
 	void LateUpdate() {
 		List<Life.EventLog.LogMessage> log = Life.EventLog.GetAll();
-		if (log.Count > transform.childCount) {
+		if (log.Count > transform.childCount - (m_placeholder ? 1 : 0)) {
 			UpdateGrid();
 		}
 	}
@@ -31,6 +32,7 @@ public class EventGrid : MonoBehaviour {
 		
 		List<Life.EventLog.LogMessage> log = Life.EventLog.GetAll();
 
+		m_placeholder = log.Count == 0;
 		if (log.Count == 0) {
 			GameObject noEventButton = NGUITools.AddChild(gameObject, prefab);
 			

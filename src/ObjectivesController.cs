@@ -110,7 +110,7 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 			var element = showedObjectives.Find (a => {return a.ID == item.gameObject.name;});
 			if(element == null)
 				item.gameObject.SetActive(false);
-			else if(!item.gameObject.activeInHierarchy)
+			else
 			{
 				if(initialized && !item.gameObject.activeSelf)
 				{

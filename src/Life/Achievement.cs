@@ -44,8 +44,9 @@ namespace Life
         public override void OnDo()
         {
             // The check runs again here so an achievement whose condition is false is never marked
-            // Occured; base.OnDo still checks it once more before running the do-delegate.
-            if (OnCheck())
+            // Occured; base.OnDo still checks it once more before running the do-delegate. A dry
+            // run marks nothing.
+            if (!check && OnCheck())
             {
                 Occured = true;
                 EventWorkpieces.DoEventByID("Event_" + ID);

@@ -92,6 +92,7 @@ namespace Life
 
             addItemsIDs.Clear();
             removeItemsIDs.Clear();
+            notEnoughMoney = notEnoughEnergy = notEnoughFood = notEnoughMood = false;
 
             // With check true, OnDo runs the do-delegate even if OnCheck fails, so requirements
             // are collected for actions not yet available; check is cleared afterwards so later
@@ -99,8 +100,6 @@ namespace Life
             check = true;
             OnDo();
             check = false;
-            // The notEnough flags are not reset beforehand, so a flag set in an earlier run stays
-            // until a matching Change call overwrites it.
             return !(notEnoughMoney || notEnoughEnergy || notEnoughFood || notEnoughMood);
 
         }
@@ -379,9 +378,9 @@ namespace Life
 
         public virtual void OnDo()
         {
-            // Outside a dry run the delegate runs only when the check passes; during a dry run the
-            // delegate must be non-null, because it is called without a null test.
-            if ((OnCheck() && m_onDoDelegate != null) || check)
+            // Outside a dry run the delegate runs only when the check passes; during a dry run it
+            // runs whatever the check says.
+            if ((OnCheck() || check) && m_onDoDelegate != null)
             {
                 m_onDoDelegate(this);
             }

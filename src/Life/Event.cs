@@ -47,7 +47,8 @@ namespace Life
             if (Once && Occured)
                 return;
 
-            if (OnCheck())
+            // A dry run only records what the do-delegate would change.
+            if (!check && OnCheck())
             {
                 // Occured is set before logging, so it also marks events with Log false; only
                 // Occured goes into SaveData, so once-only events stay spent after a load.

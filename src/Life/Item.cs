@@ -261,7 +261,7 @@ namespace Life {
         public void OnDo() {
             // In a dry run the do delegate runs even when OnCheck fails or Count is zero, so the
             // requirements can still be reported for an item the player cannot use yet.
-            if (((OnCheck() && Count > 0) && m_onDoDelegate != null) || check) {
+            if (((OnCheck() && Count > 0) || check) && m_onDoDelegate != null) {
                 m_onDoDelegate(this);
             }
         }
@@ -320,6 +320,7 @@ namespace Life {
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
             removeItemsIDs.Clear();
+            notEnoughMoney = notEnoughEnergy = notEnoughFood = notEnoughMood = false;
             // While check is true, every Change*, GiveItemByID, ReplaceItems and DestroyItemByID
             // call made by the delegate only records requirements instead of touching the player.
             // The flag must be cleared afterwards or later real actions would be swallowed.
@@ -328,8 +329,6 @@ namespace Life {
             OnDo();
 
             check = false;
-            // The notEnough flags are only written by the Change* calls, not reset here. A
-            // delegate that never calls ChangeMoney leaves notEnoughMoney from an earlier dry run.
             bool f = (
                 notEnoughMoney == false &&
                 notEnoughEnergy == false &&
@@ -350,6 +349,7 @@ namespace Life {
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
             removeItemsIDs.Clear();
+            notEnoughMoney = notEnoughEnergy = notEnoughFood = notEnoughMood = false;
             check = true;
 
             OnGet();
@@ -376,6 +376,7 @@ namespace Life {
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
             removeItemsIDs.Clear();
+            notEnoughMoney = notEnoughEnergy = notEnoughFood = notEnoughMood = false;
             check = true;
 
             OnLeft();

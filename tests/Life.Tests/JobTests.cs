@@ -208,6 +208,8 @@ public class JobTests
         Assert.Equal(LanguageManager.GetString("Label_no_events"), table.GetChild(0).Find("Text").GetComponent<UILabel>().text);
 
         EventWorkpieces.DoEventByID("Event_ach_test");
+        Game.Run("wait 0.1");
+        Assert.Equal(LanguageManager.GetString("Event_ach_test"), table.GetChild(0).Find("Text").GetComponent<UILabel>().text);
         EventWorkpieces.DoEventByID("Event_found_money");
         Game.Run("wait 0.1");
         Assert.Equal(2, table.childCount);

@@ -40,13 +40,24 @@ namespace GoogleMobileAds.Api
 
         public bool Visible { get; private set; }
 
+        private bool m_destroyed = false;
+
         public void LoadAd(AdRequest request)
         {
             AdEventExecutor.Post(() =>
             {
-                if (AdLoaded != null)
+                if (AdLoaded != null && !m_destroyed)
                     AdLoaded(this, EventArgs.Empty);
             });
+        }
+
+        /// <summary>
+        /// Releases the banner; it shows no more and raises no more events.
+        /// </summary>
+        public void Destroy()
+        {
+            Visible = false;
+            m_destroyed = true;
         }
 
         public void Show()
