@@ -85,11 +85,11 @@ public class RulesTests
     public void DryRunsOnlyReportWhatTheirOwnDelegateNeeds()
     {
         Game.Start();
-        Life.Event ev = new Life.Event("Event_found_money", 1f, e => true, e => { e.ChangeMoney(5); }, true);
+        Life.Event ev = new Life.Event("Event_test", 1f, e => true, e => { e.ChangeMoney(5); }, true);
         Assert.True(ev.CheckDo());
         Assert.Equal(5, ev.requireMoney);
         Assert.False(ev.Occured);
-        Assert.DoesNotContain(EventLog.GetAll(), m => m.eventID == "Event_found_money");
+        Assert.DoesNotContain(EventLog.GetAll(), m => m.eventID == "Event_test");
 
         Assert.True(new Item("Item_test", i => true, null).CheckDo());
         Item item = new Item("Item_test", string.Empty, string.Empty, 0, Item.Type.item, i => true, i => { i.ChangeEnergy(-1); }, i => { i.ChangeMoney(-1000); });

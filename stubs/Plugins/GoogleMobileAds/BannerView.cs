@@ -52,11 +52,10 @@ namespace GoogleMobileAds.Api
         }
 
         /// <summary>
-        /// Releases the banner; it shows no more and raises no more events.
+        /// Releases the banner; it raises no more events.
         /// </summary>
         public void Destroy()
         {
-            Visible = false;
             m_destroyed = true;
         }
 
