@@ -154,8 +154,8 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
 			if (item.requireEnergy != 0) 
 				desc += (desc != string.Empty?"\n":string.Empty)    + "   • " + LanguageManager.GetString("Energy")     + " " + item.requireEnergy.ToString("+#;-#");
 			
-			if (item.valСhangeMaxEnergy != 0) 
-				desc += (desc != string.Empty?"\n":string.Empty)    + "   • " + LanguageManager.GetString("MaxEnergy")  + " " + item.valСhangeMaxEnergy.ToString("+#;-#");
+			if (item.valChangeMaxEnergy != 0) 
+				desc += (desc != string.Empty?"\n":string.Empty)    + "   • " + LanguageManager.GetString("MaxEnergy")  + " " + item.valChangeMaxEnergy.ToString("+#;-#");
 			
 			if (item.requireFood != 0) 
 				desc += (desc != string.Empty?"\n":string.Empty)    + "   • " + LanguageManager.GetString("Food")       + " " + item.requireFood.ToString("+#;-#");
@@ -185,8 +185,8 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
             if (item.requireEnergy != 0)
                 desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]" ? "\n" : string.Empty) + "   • " + LanguageManager.GetString("Energy") + " " + item.requireEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
 			
-			if (item.valСhangeMaxEnergy != 0) 
-                desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]" ? "\n" : string.Empty) + "   • " + LanguageManager.GetString("MaxEnergy") + " " + item.valСhangeMaxEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
+			if (item.valChangeMaxEnergy != 0) 
+                desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]" ? "\n" : string.Empty) + "   • " + LanguageManager.GetString("MaxEnergy") + " " + item.valChangeMaxEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
 
             if (item.requireFood != 0)
                 desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]" ? "\n" : string.Empty) + "   • " + LanguageManager.GetString("Food") + " " + item.requireFood.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");

@@ -144,9 +144,9 @@ public class ItemController : MonoBehaviourSingleton<ItemController>
             if (item.requireEnergy != 0)
                 unRequireStr += (unRequireStr != string.Empty ? "\n" : string.Empty) + "   • " +
                                 LanguageManager.GetString("Energy") + " " + item.requireEnergy.ToString("+#;-#");
-            if (item.valСhangeMaxEnergy != 0)
+            if (item.valChangeMaxEnergy != 0)
                 unRequireStr += (unRequireStr != string.Empty ? "\n" : string.Empty) + "   • " +
-                                LanguageManager.GetString("MaxEnergy") + " " + item.valСhangeMaxEnergy.ToString("+#;-#");
+                                LanguageManager.GetString("MaxEnergy") + " " + item.valChangeMaxEnergy.ToString("+#;-#");
 
             if (item.requireFood != 0)
                 unRequireStr += (unRequireStr != string.Empty ? "\n" : string.Empty) + "   • " +
@@ -184,9 +184,9 @@ public class ItemController : MonoBehaviourSingleton<ItemController>
             if (item.requireEnergy != 0)
                 unRequireStr += (unRequireStr != string.Empty && unRequireStr != "[CC000088]" && unRequireStr != "[00CC0088]" ? "\n" : string.Empty) + "   • " +
                                     LanguageManager.GetString("Energy") + " " + item.requireEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
-            if (item.valСhangeMaxEnergy != 0)
+            if (item.valChangeMaxEnergy != 0)
                 unRequireStr += (unRequireStr != string.Empty && unRequireStr != "[CC000088]" && unRequireStr != "[00CC0088]" ? "\n" : string.Empty) + "   • " +
-                                    LanguageManager.GetString("MaxEnergy") + " " + item.valСhangeMaxEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
+                                    LanguageManager.GetString("MaxEnergy") + " " + item.valChangeMaxEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");
 
             if (item.requireFood != 0)
                 unRequireStr += (unRequireStr != string.Empty && unRequireStr != "[CC000088]" && unRequireStr != "[00CC0088]" ? "\n" : string.Empty) + "   • " +

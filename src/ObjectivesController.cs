@@ -52,7 +52,7 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 			   obj.requireMood != 0 ||
 			   obj.requireFood != 0 ||
 			   obj.requireEnergy != 0 ||
-			   obj.valСhangeMaxEnergy != 0 ||
+			   obj.valChangeMaxEnergy != 0 ||
 			   obj.valChangeMaxFood != 0 ||
 			   obj.valChangeMaxMood != 0)
 			{
@@ -62,8 +62,8 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 					visText += "\n     " + obj.requireMoney.ToString ("+$#,#.#;-$#,#.#", CultureInfo.InvariantCulture);
 				if(obj.requireEnergy != 0)
 					visText += "\n   • " + LanguageManager.GetString("Energy") + " " + obj.requireEnergy.ToString("+#;-#");
-				if(obj.valСhangeMaxEnergy != 0)
-					visText += "\n   • " + LanguageManager.GetString("MaxEnergy") + " " + obj.valСhangeMaxEnergy.ToString("+#;-#");
+				if(obj.valChangeMaxEnergy != 0)
+					visText += "\n   • " + LanguageManager.GetString("MaxEnergy") + " " + obj.valChangeMaxEnergy.ToString("+#;-#");
 				if(obj.requireFood != 0)
 					visText += "\n   • " + LanguageManager.GetString("Food") + " " + obj.requireFood.ToString("+#;-#");
 				if(obj.valChangeMaxFood != 0)
@@ -172,7 +172,7 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 					   element.requireMood != 0 ||
 					   element.requireFood != 0 ||
 					   element.requireEnergy != 0 ||
-					   element.valСhangeMaxEnergy != 0 ||
+					   element.valChangeMaxEnergy != 0 ||
 					   element.valChangeMaxFood != 0 ||
 					   element.valChangeMaxMood != 0)
 					{
@@ -182,8 +182,8 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 							visText += "\n     " + element.requireMoney.ToString ("+$#,#.#;-$#,#.#", CultureInfo.InvariantCulture);
 						if(element.requireEnergy != 0)
 							visText += "\n   • " + LanguageManager.GetString("Energy") + " " + element.requireEnergy.ToString("+#;-#");
-						if(element.valСhangeMaxEnergy != 0)
-							visText += "\n   • " + LanguageManager.GetString("MaxEnergy") + " " + element.valСhangeMaxEnergy.ToString("+#;-#");
+						if(element.valChangeMaxEnergy != 0)
+							visText += "\n   • " + LanguageManager.GetString("MaxEnergy") + " " + element.valChangeMaxEnergy.ToString("+#;-#");
 						if(element.requireFood != 0)
 							visText += "\n   • " + LanguageManager.GetString("Food") + " " + element.requireFood.ToString("+#;-#");
 						if(element.valChangeMaxFood != 0)

@@ -86,7 +86,7 @@ namespace Life
             requireFood = 0;
             requireMood = 0;
 
-            valСhangeMaxEnergy = 0;
+            valChangeMaxEnergy = 0;
             valChangeMaxFood = 0;
             valChangeMaxMood = 0;
 
@@ -119,7 +119,7 @@ namespace Life
         public float requireFood = 0;
         public float requireMood = 0;
 
-        public float valСhangeMaxEnergy = 0;
+        public float valChangeMaxEnergy = 0;
         public float valChangeMaxFood = 0;
         public float valChangeMaxMood = 0;
 
@@ -214,7 +214,7 @@ namespace Life
         {
             if (check)
             {
-                this.valСhangeMaxEnergy = val;
+                this.valChangeMaxEnergy = val;
             }
             else
             {

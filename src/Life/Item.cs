@@ -87,7 +87,7 @@ namespace Life {
         public float requireEnergy = 0f;
         public float requireFood = 0f;
         public float requireMood = 0f;
-        public float valСhangeMaxEnergy = 0f;
+        public float valChangeMaxEnergy = 0f;
         public float valChangeMaxFood = 0f;
         public float valChangeMaxMood = 0f;
 
@@ -315,7 +315,7 @@ namespace Life {
             this.requireEnergy = 0f;
             this.requireFood = 0f;
             this.requireMood = 0f;
-            this.valСhangeMaxEnergy = 0f;
+            this.valChangeMaxEnergy = 0f;
             this.valChangeMaxFood = 0f;
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
@@ -344,7 +344,7 @@ namespace Life {
             this.requireEnergy = 0f;
             this.requireFood = 0f;
             this.requireMood = 0f;
-            this.valСhangeMaxEnergy = 0f;
+            this.valChangeMaxEnergy = 0f;
             this.valChangeMaxFood = 0f;
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
@@ -371,7 +371,7 @@ namespace Life {
             this.requireEnergy = 0f;
             this.requireFood = 0f;
             this.requireMood = 0f;
-            this.valСhangeMaxEnergy = 0f;
+            this.valChangeMaxEnergy = 0f;
             this.valChangeMaxFood = 0f;
             this.valChangeMaxMood = 0f;
             addItemsIDs.Clear();
@@ -476,7 +476,7 @@ namespace Life {
         public void ChangeMaxEnergy(float val) {
 
             if (check) {
-                valСhangeMaxEnergy = val;
+                valChangeMaxEnergy = val;
             }
             else {
                 Player.ChangeMaxEnergy(val);
