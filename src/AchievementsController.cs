@@ -43,7 +43,7 @@ public class AchievementsController : MonoBehaviourSingleton<AchievementsControl
             if (exist) continue;
 
             // Not exist - add new
-            var go = NGUITools.AddChild(grid, prefab) as GameObject;
+            var go = NGUITools.AddChild(grid, prefab);
             var lbl = go.transform.FindChild("Text").GetComponent<UILabel>();
             string txt = LanguageManager.GetString(a.ID);
             lbl.text = txt;

@@ -157,7 +157,7 @@ public class ActionButton : MonoBehaviour
 			}
 			
 			// Если метки нет, создаём её и запускаем анимацию мигания
-			var go = NGUITools.AddChild(gameObject, newMarkPrefab) as GameObject;
+			var go = NGUITools.AddChild(gameObject, newMarkPrefab);
 			go.name = "Mark";
 			// The animation only starts when active; otherwise markSeen stays false and OnEnable
 			// starts it.

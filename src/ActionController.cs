@@ -49,7 +49,7 @@ public class ActionController : MonoBehaviourSingleton<ActionController> {
 
 			if (action.DescriptionID != string.Empty)
 			{
-				UILabel description = (UILabel)buttonObject.transform.FindChild("Description").GetComponent<UILabel>();
+				UILabel description = buttonObject.transform.FindChild("Description").GetComponent<UILabel>();
 				if (description != null)
 				{
 					description.gameObject.SetActive(true);

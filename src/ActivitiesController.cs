@@ -66,7 +66,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
                 if (iObj == null) continue;
                 if (iObj.name == item.ID)
                 {
-                    UILabel description = (UILabel)iObj.transform.FindChild("Description").GetComponent<UILabel>();
+                    UILabel description = iObj.transform.FindChild("Description").GetComponent<UILabel>();
                     UpdateDescription(description, item);
                        von = true;
                     break;
@@ -91,7 +91,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
 			activity.item = item;
 			activity.Count = item.Count;
 			activity.name = item.ID;
-			UILabel description1 = (UILabel)activityObject.transform.FindChild("Description").GetComponent<UILabel>();
+			UILabel description1 = activityObject.transform.FindChild("Description").GetComponent<UILabel>();
 			UpdateDescription(description1, item);
 			
 			// Badges are marked only for items gained after start, not for ones already owned when

@@ -36,21 +36,21 @@ public class EventGrid : MonoBehaviour {
 		if (log.Count == 0) {
 			GameObject noEventButton = NGUITools.AddChild(gameObject, prefab);
 			
-			UILabel label = (UILabel)noEventButton.transform.FindChild("Text").GetComponent<UILabel>();
+			UILabel label = noEventButton.transform.FindChild("Text").GetComponent<UILabel>();
 			
 			string text = LanguageManager.GetString("Label_no_events");
 			label.text = text;
 		
 
-            UILabel dayLabel = (UILabel)noEventButton.transform.FindChild("Day").GetComponent<UILabel>();
+            UILabel dayLabel = noEventButton.transform.FindChild("Day").GetComponent<UILabel>();
             if (dayLabel != null)
             {
                 dayLabel.text = string.Empty;
             }
 
-            FacebookButton fb = (FacebookButton)noEventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
+            FacebookButton fb = noEventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
             if (fb != null && fb.gameObject.activeSelf) fb.gameObject.SetActive(false);
-		    TweetButton tt = (TweetButton)noEventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
+		    TweetButton tt = noEventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
             if (tt != null && tt.gameObject.activeSelf) tt.gameObject.SetActive(false);
 		}
 		
@@ -62,12 +62,12 @@ public class EventGrid : MonoBehaviour {
 			
 			GameObject eventButton = NGUITools.AddChild(gameObject, prefab);
 			
-			UILabel label = (UILabel)eventButton.transform.FindChild("Text").GetComponent<UILabel>();
+			UILabel label = eventButton.transform.FindChild("Text").GetComponent<UILabel>();
 
 			string text = LanguageManager.GetString(item.eventID);
 			label.text = text;
 
-            UILabel dayLabel = (UILabel)eventButton.transform.FindChild("Day").GetComponent<UILabel>();
+            UILabel dayLabel = eventButton.transform.FindChild("Day").GetComponent<UILabel>();
             if (dayLabel != null)
             {
                 dayLabel.text = LanguageManager.GetString("Day")+": " + item.day;
@@ -75,13 +75,13 @@ public class EventGrid : MonoBehaviour {
 
 			// Share buttons are enabled only for shareable events.
 			if (item.share) {
-                FacebookButton fb = (FacebookButton)eventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
+                FacebookButton fb = eventButton.transform.FindChild("ShareFacebook").GetComponent<FacebookButton>();
 				if (fb != null) {
                     fb.gameObject.SetActive(true);
 					fb.Desc = LanguageManager.GetString("NoTimeToExplain");
 					fb.Text = text;
 				}
-                TweetButton tt = (TweetButton)eventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
+                TweetButton tt = eventButton.transform.FindChild("ShareTwitter").GetComponent<TweetButton>();
 				if (tt != null)	{
                     tt.gameObject.SetActive(true);
 					tt.Text = text;

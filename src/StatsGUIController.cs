@@ -66,17 +66,17 @@ public class StatsGUIController : MonoBehaviour
 		// This eases the bar towards its target each frame; Mathf.Lerp clamps t to 1. The label
 		// shows the animated value. Example: slider 0.2, target 0.5, dt 0.1 gives 0.29, so "29 \
 		// 100".
-		energySlider.value = Mathf.Lerp(energySlider.value, (float)ps.Energy/ps.MaxEnergy, Time.deltaTime*3);
+		energySlider.value = Mathf.Lerp(energySlider.value, ps.Energy/ps.MaxEnergy, Time.deltaTime*3);
 	    energyLabel.text = Life.LanguageManager.GetString("Energy").ToUpper() +
 	    	" (" + string.Format("{0:F0}", (energySlider.value * ps.MaxEnergy)) + 
 			" \\ " + ps.MaxEnergy.ToString("#;-#")  + ")";
 		
-		foodSlider.value = Mathf.Lerp(foodSlider.value, (float)ps.Food/ps.MaxFood, Time.deltaTime*3);       
+		foodSlider.value = Mathf.Lerp(foodSlider.value, ps.Food/ps.MaxFood, Time.deltaTime*3);       
 	    foodLabel.text = Life.LanguageManager.GetString("Food").ToUpper() +
 	    	" (" + string.Format("{0:F0}", (foodSlider.value * ps.MaxFood)) + 
 			" \\ " + ps.MaxFood.ToString("#;-#") + ")";
 		
-		moodSlider.value = Mathf.Lerp(moodSlider.value, (float)ps.Mood/ps.MaxMood, Time.deltaTime*3);  
+		moodSlider.value = Mathf.Lerp(moodSlider.value, ps.Mood/ps.MaxMood, Time.deltaTime*3);  
 	    moodLabel.text = Life.LanguageManager.GetString("Mood").ToUpper() +
 	    	" (" + string.Format("{0:F0}", (moodSlider.value * ps.MaxMood)) + 
 			" \\ " + ps.MaxMood.ToString("#;-#") + ")";    
