@@ -81,7 +81,7 @@ public class ActionController : MonoBehaviourSingleton<ActionController> {
 		ActionButton[] buttons = grid.GetComponentsInChildren<ActionButton>(true);
 
 		//условия победы/поражения
-		bool isNone = checkedActions.FindAll(delegate(Action a) { return a.Vital && a.CheckDo(); }).Count > 0; //проверка поражения
+		bool canDoVitalAction = checkedActions.FindAll(delegate(Action a) { return a.Vital && a.CheckDo(); }).Count > 0; //проверка поражения
 
 		foreach (ActionButton button in buttons) {
 			Action validAction = checkedActions.Find(delegate(Action a) { return a.ID == button.gameObject.name; });		
@@ -109,7 +109,7 @@ public class ActionController : MonoBehaviourSingleton<ActionController> {
 				}
 			}
 		}
-		if (!isNone && checkedActions.Count>0) {
+		if (!canDoVitalAction && checkedActions.Count>0) {
 			GameController.Instance.GameLose(true);
 			if (tabs.activeSelf) {
 				tabs.SetActive(false);

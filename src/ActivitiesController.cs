@@ -59,7 +59,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
             // Counts the shown item types only, so that the empty label appears when none of them
             // are owned.
             count++; //для подсчета пустых заданий
-            bool von = false;
+            bool isExist = false;
             foreach (ItemObject iObj in itemObjects)
             {
                 // Skips entries destroyed above, which then get recreated further down.
@@ -68,12 +68,12 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
                 {
                     UILabel description = iObj.transform.FindChild("Description").GetComponent<UILabel>();
                     UpdateDescription(description, item);
-                       von = true;
+                       isExist = true;
                     break;
                 }                
             }
 
-            if (von == true)
+            if (isExist == true)
             {
                 continue;
             }
@@ -130,7 +130,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
 	/// per-day effects.
 	/// </summary>
 	private void UpdateDescription(UILabel lbl, Item item) {
-        System.Globalization.CultureInfo myString = System.Globalization.CultureInfo.InvariantCulture;
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
         
         
 		
@@ -148,7 +148,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
                 // For example 1500 becomes "+$1,500" and -20.5 becomes "-$20.5"; the invariant
                 // culture keeps the comma and dot the same across locales.
                 if(item.requireMoney != 0)
-				    desc += (desc != string.Empty?"\n":string.Empty)    + "     " + item.requireMoney.ToString("+$#,#.#;-$#,#.#",myString);
+				    desc += (desc != string.Empty?"\n":string.Empty)    + "     " + item.requireMoney.ToString("+$#,#.#;-$#,#.#",culture);
 
 			
 			if (item.requireEnergy != 0) 
@@ -180,7 +180,7 @@ public class ActivitiesController : MonoBehaviourSingleton<ActivitiesController>
 			
 			
 			if (item.changeDayIncomeVal != 0) 
-				desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]"?"\n":string.Empty) + "     " + item.changeDayIncomeVal.ToString("+$#,#.#;-$#,#.#",myString) + " \\ " + LanguageManager.GetString("day"); 
+				desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]"?"\n":string.Empty) + "     " + item.changeDayIncomeVal.ToString("+$#,#.#;-$#,#.#",culture) + " \\ " + LanguageManager.GetString("day"); 
 
             if (item.requireEnergy != 0)
                 desc += (desc != string.Empty && desc != "[CC000088]" && desc != "[00CC0088]" ? "\n" : string.Empty) + "   • " + LanguageManager.GetString("Energy") + " " + item.requireEnergy.ToString("+0.#;-0.#") + " \\ " + LanguageManager.GetString("day");

@@ -8,10 +8,10 @@ using System.Globalization;
 /// </summary>
 public class EarnDollarBonusScript : MonoBehaviourSingleton<EarnDollarBonusScript> {
 
-	private const float defaulMaxCountdown = 1.5f;
+	private const float defaultMaxCountdown = 1.5f;
 	public UILabel dollarLabel;
 
-	private float maxCountdown = defaulMaxCountdown;
+	private float maxCountdown = defaultMaxCountdown;
 	private float countdown = 0;
 	private float multiplier = 1;
 	private int totalDollars = 0;
@@ -54,7 +54,7 @@ public class EarnDollarBonusScript : MonoBehaviourSingleton<EarnDollarBonusScrip
 			totalDollars = 0;
 			multiplier = 1;
 			
-			maxCountdown = defaulMaxCountdown;
+			maxCountdown = defaultMaxCountdown;
 
 		} else if (countdown>0) {
 			countdown -= Time.deltaTime;

@@ -291,7 +291,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
 
     System.Collections.IEnumerator doSendReport(string text, string trace, string platform, string type)
     {
-        WWW ScorePost = new WWW("http://syrinix.example/life/SendReport.php?" +
+        WWW reportPost = new WWW("http://syrinix.example/life/SendReport.php?" +
             "text=" + WWW.EscapeURL(text) +
             "&trace=" + WWW.EscapeURL(trace) +
             "&platform=" + WWW.EscapeURL(platform) +
@@ -299,8 +299,8 @@ public class GameController : MonoBehaviourSingleton<GameController>
             "&version=" + WWW.EscapeURL(gameVersion));
 
         // Waits for the request; the result is not used.
-        yield return ScorePost;
-        if (ScorePost.error == null)
+        yield return reportPost;
+        if (reportPost.error == null)
         {
         }
     }

@@ -24,9 +24,9 @@ public class GridReposition : MonoBehaviour
             table.Reposition();
 
         // Needs a parent transform; a root object would throw here.
-        UIScrollView scrolView = this.transform.parent.GetComponent<UIScrollView>();
-        if (scrolView != null)
-            scrolView.ResetPosition();
+        UIScrollView scrollView = this.transform.parent.GetComponent<UIScrollView>();
+        if (scrollView != null)
+            scrollView.ResetPosition();
     }
 
     // Update is called once per frame

@@ -33,9 +33,9 @@ public class Tab : MonoBehaviour {
 			markedNewItems = true;
 			if(mark == null)
 			{
-				GameObject newAction = NGUITools.AddChild(gameObject, newMarkPrefab);
-				newAction.name = "Mark";
-				UISprite markObj = newAction.GetComponent<UISprite>();
+				GameObject newMark = NGUITools.AddChild(gameObject, newMarkPrefab);
+				newMark.name = "Mark";
+				UISprite markObj = newMark.GetComponent<UISprite>();
 				mark = markObj;
 			}
 			mark.GetComponent<Animation>()["NewActionMarkBlink"].wrapMode = WrapMode.Loop;
