@@ -22,8 +22,7 @@ public class AchievementsController : MonoBehaviourSingleton<AchievementsControl
         // Delete old achievements; Destroy is deferred, so no child is skipped while enumerating
         foreach (Transform child in grid.transform)
         {
-            var iObj = child;
-            if (achievementList.Find(a => a.ID == iObj.gameObject.name) == null) Destroy(child.gameObject);
+            if (achievementList.Find(a => a.ID == child.gameObject.name) == null) Destroy(child.gameObject);
         }
 
         // Add new
@@ -45,8 +44,7 @@ public class AchievementsController : MonoBehaviourSingleton<AchievementsControl
             // Not exist - add new
             var go = NGUITools.AddChild(grid, prefab);
             var lbl = go.transform.FindChild("Text").GetComponent<UILabel>();
-            string txt = LanguageManager.GetString(a.ID);
-            lbl.text = txt;
+            lbl.text = LanguageManager.GetString(a.ID);
             // The name is the key the next update matches on.
             go.name = a.ID;
         }

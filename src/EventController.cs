@@ -13,10 +13,7 @@ public class EventController : MonoBehaviourSingleton<EventController> {
 	
 	// Use this for initialization
 	void Start () {
-		string text = string.Empty;
-        
-		text = LanguageManager.GetString("Label_events");
-		eventLabel.text = text;
+		eventLabel.text = LanguageManager.GetString("Label_events");
 	}
 	
 	// Update is called once per frame
@@ -32,8 +29,7 @@ public class EventController : MonoBehaviourSingleton<EventController> {
 				return;
 			}
 			
-			string text = string.Empty;
-			text = LanguageManager.GetString(log[0].eventID);
+			string text = LanguageManager.GetString(log[0].eventID);
 			
 			bool italic = text.EndsWith("[/i]");
 			
@@ -54,12 +50,8 @@ public class EventController : MonoBehaviourSingleton<EventController> {
 			log.Remove(log[0]);
 			
 		} else if (!eventLabel.GetComponent<Animation>().isPlaying && !isDefault) {
-			string text = string.Empty;
-			
 			eventLabel.GetComponent<Animation>().Play("Event_in");
-			text = LanguageManager.GetString("Label_events");
-			
-			eventLabel.text = text;
+			eventLabel.text = LanguageManager.GetString("Label_events");
 			isDefault = true;
 		}
 	}

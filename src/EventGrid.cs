@@ -38,8 +38,7 @@ public class EventGrid : MonoBehaviour {
 			
 			UILabel label = noEventButton.transform.FindChild("Text").GetComponent<UILabel>();
 			
-			string text = LanguageManager.GetString("Label_no_events");
-			label.text = text;
+			label.text = LanguageManager.GetString("Label_no_events");
 		
 
             UILabel dayLabel = noEventButton.transform.FindChild("Day").GetComponent<UILabel>();

@@ -38,8 +38,7 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 			// The undone colours are read from the prefab's own colours, so a row that reverts
 			// from done can get back its original look.
 			textUndoneColor = label.color;
-			var text = LanguageManager.GetString(obj.ID);
-			label.text = text;
+			label.text = LanguageManager.GetString(obj.ID);
 			item.transform.FindChild("DoneText").GetComponent<UILabel>().text = LanguageManager.GetString("Done").ToUpper();
 			obj.CheckDo();
 			var desc = item.transform.FindChild("Description").GetComponent<UILabel>();
@@ -136,19 +135,16 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 					done.SetActive(true);
 					var back = item.FindChild("Background").GetComponent<UISprite>();
 					back.color = backgroundDoneColor;		
-					string txt = string.Empty;
 					var text = item.FindChild("Text").GetComponent<UILabel>();
 					text.color = textDoneColor;
 					// [s]...[/s] is NGUI's strike-through markup.
-					txt = "[s]" + text.text + "[/s]";
-					text.text = txt;
+					text.text = "[s]" + text.text + "[/s]";
 					var desc = item.FindChild("Description").GetComponent<UILabel>();	
 					desc.color = descDoneColor;
 					// An empty description gets no tags, so it stays empty.
 					if(desc.text.Length > 0)
 					{
-						txt = "[s]" + desc.text + "[/s]";
-						desc.text = txt;
+						desc.text = "[s]" + desc.text + "[/s]";
 					}
 				}
 				else if(!element.Done && done.activeSelf)
@@ -161,8 +157,7 @@ public class ObjectivesController : MonoBehaviourSingleton<ObjectivesController>
 					text.color = textUndoneColor;
 					// The text is rebuilt from language strings rather than by stripping tags.
 					// This reward format must match the one in Start.
-					var txt = LanguageManager.GetString(element.ID);
-					text.text = txt;
+					text.text = LanguageManager.GetString(element.ID);
 					var desc = item.FindChild("Description").GetComponent<UILabel>();
 					desc.color = descUndoneColor;
 

@@ -35,8 +35,7 @@ public class Tab : MonoBehaviour {
 			{
 				GameObject newMark = NGUITools.AddChild(gameObject, newMarkPrefab);
 				newMark.name = "Mark";
-				UISprite markObj = newMark.GetComponent<UISprite>();
-				mark = markObj;
+				mark = newMark.GetComponent<UISprite>();
 			}
 			mark.GetComponent<Animation>()["NewActionMarkBlink"].wrapMode = WrapMode.Loop;
 			mark.GetComponent<Animation>().Play("NewActionMarkBlink");

@@ -70,9 +70,7 @@ namespace Life
 
         public static Achievement GetAchievementByID(string id)
         {
-            Achievement act = Instance.m_allAchievements.Find(a => a.ID == id);
-
-            return act;
+            return Instance.m_allAchievements.Find(a => a.ID == id);
         }
 
         /// <summary>
@@ -89,14 +87,12 @@ namespace Life
         /// </summary>
         public static List<Achievement> GetCheckedAchievements()
         {
-            List<Achievement> l = Instance.m_allAchievements.FindAll(a => a.OnCheck() && !a.Occured);
-            return l;
+            return Instance.m_allAchievements.FindAll(a => a.OnCheck() && !a.Occured);
         }
 
         public static List<Achievement> GetOccuredAchievements()
         {
-            List<Achievement> l = Instance.m_allAchievements.FindAll(a => a.Occured == true);
-            return l;
+            return Instance.m_allAchievements.FindAll(a => a.Occured == true);
         }
 
         /// <summary>
@@ -129,8 +125,7 @@ namespace Life
 
             foreach (Achievement ach in Instance.m_allAchievements)
             {
-                Achievement.SaveData sd = ach.GetSaveData();
-                listResult.Add(sd);
+                listResult.Add(ach.GetSaveData());
             }
 
             return listResult;
@@ -148,9 +143,7 @@ namespace Life
             }
             foreach (Achievement ach in m_allAchievements)
             {
-                // Copies the loop variable so the lambda captures this iteration's achievement.
-                Achievement a = ach;
-                Achievement.SaveData s = val.Find(q => a.ID == q.ID);
+                Achievement.SaveData s = val.Find(q => ach.ID == q.ID);
                 if (s != null)
                     ach.Occured = s.Occured;
             }

@@ -192,7 +192,6 @@ namespace Life {
             Count = 0;
             Day = 0;
             ItemType = t;
-            Improvable = Improvable;
             m_onCheckDelegate = checkDelegate;
             m_onDoDelegate = doDelegate;
             m_onGetDelegate = onGetDelegate;
@@ -329,13 +328,11 @@ namespace Life {
             OnDo();
 
             check = false;
-            bool f = (
+            return (
                 notEnoughMoney == false &&
                 notEnoughEnergy == false &&
                 notEnoughFood == false &&
                 notEnoughMood == false);
-
-            return f;
         }
 
         public bool CheckGet() {
@@ -355,13 +352,11 @@ namespace Life {
             OnGet();
 
             check = false;
-            bool f = (
+            return (
                 notEnoughMoney == false &&
                 notEnoughEnergy == false &&
                 notEnoughFood == false &&
                 notEnoughMood == false);
-
-            return f;
 
         }
 
@@ -382,13 +377,11 @@ namespace Life {
             OnLeft();
 
             check = false;
-            bool f = (
+            return (
                 notEnoughMoney == false &&
                 notEnoughEnergy == false &&
                 notEnoughFood == false &&
                 notEnoughMood == false);
-
-            return f;
         }
 
         #endregion
