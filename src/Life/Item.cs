@@ -357,7 +357,6 @@ namespace Life {
                 notEnoughEnergy == false &&
                 notEnoughFood == false &&
                 notEnoughMood == false);
-
         }
 
         public bool CheckLeft() {
